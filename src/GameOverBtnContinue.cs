@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameOverBtnContinue : MonoBehaviour
+{
+    public Button m_YourButton;
+    public GameObject watchVideo;
+    private Money money;
+
+    bool pressed;
+
+    void Start()
+    {
+        Button btn = m_YourButton.GetComponent<Button>();
+        btn.onClick.AddListener(TaskOnClick);
+        money = GameObject.Find("Money").GetComponent<Money>();
+    }
+
+    /// <summary>
+    /// While pressed is set, the purchase is retried every frame, so gold can be charged again and
+    /// the price keeps doubling.
+    /// </summary>
+    private void Update()
+    {
+        if(pressed)
+        {
+            watchVideo.SetActive(false);
+            if (money.gold - GameControl.instance.payForLife >= 0)
+            {
+                money.gold -= GameControl.instance.payForLife;
+                money.Reload();
+                // Each continue doubles the price, e.g. 1, 2, 4, 8.
+                GameControl.instance.payForLife *= 2;
+                GameControl.instance.BirdRecovered();
+            }
+            else
+            {
+                watchVideo.SetActive(true);
+            }
+        }
+    }
+
+    void TaskOnClick()
+    {
+        pressed = true;
+        if (money.gold - GameControl.instance.payForLife >= 0)
+        {
+            money.gold -= GameControl.instance.payForLife;
+            money.Reload();
+            GameControl.instance.payForLife *= 2;
+            GameControl.instance.BirdRecovered();
+        }
+        else
+        {
+            watchVideo.SetActive(true);
+        }
+
+    }
+}

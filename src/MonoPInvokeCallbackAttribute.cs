@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Marker attribute; the constructor takes a type but keeps nothing.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type)
+    {
+    }
+}
