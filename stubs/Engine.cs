@@ -28,21 +28,17 @@ namespace UnityEngine
             Time.timeScale = 1;
             Input.touches = new Touch[0];
             Load(0);
+            StartAll();
         }
 
         /// <summary>
-        /// Awakes, Starts, Updates, the physics step with its messages, then a pending scene load.
+        /// Updates, the physics step with its messages, then a pending scene load. Awake and Start come
+        /// before and after, so that what became active is started by the end of the frame.
         /// </summary>
         public static void Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
-            AwakeAll();
-            foreach (MonoBehaviour b in Behaviours())
-                if (b.enabled && !b.started)
-                {
-                    b.started = true;
-                    b.Message("Start");
-                }
+            StartAll();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy)
                     b.Message("Update");
@@ -50,18 +46,28 @@ namespace UnityEngine
             Input.touches = new Touch[0];
             if (pending >= 0)
                 Load(pending);
+            StartAll();
         }
 
         static List<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static void AwakeAll()
+        /// <summary>
+        /// Awake once the object is active, then Start once, before the first Update.
+        /// </summary>
+        static void StartAll()
         {
             foreach (MonoBehaviour b in Behaviours())
                 if (!b.awoken)
                 {
                     b.awoken = true;
                     b.Message("Awake");
+                }
+            foreach (MonoBehaviour b in Behaviours())
+                if (b.enabled && !b.started)
+                {
+                    b.started = true;
+                    b.Message("Start");
                 }
         }
 
@@ -78,7 +84,6 @@ namespace UnityEngine
             pending = -1;
             Console.WriteLine("scene: " + scenes[index].name);
             scenes[index].build();
-            AwakeAll();
         }
 
         static void Step(float dt)
