@@ -17,8 +17,8 @@ public class GameOverBtnContinue : MonoBehaviour
     }
 
     /// <summary>
-    /// While pressed is set, the purchase is retried every frame, so gold can be charged again and
-    /// the price keeps doubling.
+    /// While pressed is set, the purchase is retried every frame until there is enough gold; a bought
+    /// life clears it.
     /// </summary>
     private void Update()
     {
@@ -32,6 +32,7 @@ public class GameOverBtnContinue : MonoBehaviour
                 // Each continue doubles the price, e.g. 1, 2, 4, 8.
                 GameControl.instance.payForLife *= 2;
                 GameControl.instance.BirdRecovered();
+                pressed = false;
             }
             else
             {
@@ -49,6 +50,7 @@ public class GameOverBtnContinue : MonoBehaviour
             money.Reload();
             GameControl.instance.payForLife *= 2;
             GameControl.instance.BirdRecovered();
+            pressed = false;
         }
         else
         {
