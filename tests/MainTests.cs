@@ -73,11 +73,7 @@ public class MainTests : GameTest
         Fly(30);
         Assert.True(walker.transform.position.x < x - 0.9f);
 
-        Place<Babka>(new Vector2(1, -1.35f));
-        Fly(30);
-        Control.energy = 50;
-        Active<Korm>().transform.position = Golub.transform.position;
-        Run("wait 2");
+        EatFood(50);
         Assert.Equal(70, Control.energy);
         Assert.Null(Active<Korm>());
 
@@ -93,12 +89,20 @@ public class MainTests : GameTest
     public void FoodGivesEnergyUpToTheMaximum()
     {
         StartMain();
+        EatFood(95);
+        Assert.Equal(100, Control.energy);
+    }
+
+    /// <summary>
+    /// A grandma throws food, and the bird, with that energy, catches it.
+    /// </summary>
+    static void EatFood(float energy)
+    {
         Place<Babka>(new Vector2(1, -1.35f));
         Fly(30);
-        Control.energy = 95;
+        Control.energy = energy;
         Active<Korm>().transform.position = Golub.transform.position;
         Run("wait 2");
-        Assert.Equal(100, Control.energy);
     }
 
     [Fact]
