@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 1f / 60;
-        public static readonly Vector2 Gravity = new Vector2(0, -9.81f);
+        const float FrameTime = 1f / 60;
+        static readonly Vector2 Gravity = new Vector2(0, -9.81f);
 
         /// <summary>
         /// The loaded scene's objects; a prefab is an object taken out of this list.
