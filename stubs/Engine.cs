@@ -73,12 +73,7 @@ namespace UnityEngine
 
         static void Load(int index)
         {
-            foreach (GameObject o in objects)
-            {
-                o.destroyed = true;
-                o.components.ForEach(c => c.destroyed = true);
-            }
-            objects.Clear();
+            objects.ToList().ForEach(Object.Destroy);
             touching.Clear();
             active = index;
             pending = -1;

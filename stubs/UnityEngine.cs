@@ -52,7 +52,10 @@ namespace UnityEngine
         {
             obj.destroyed = true;
             if (obj is GameObject go)
+            {
+                go.components.ForEach(c => c.destroyed = true);
                 Engine.objects.Remove(go);
+            }
         }
 
         /// <summary>
