@@ -71,6 +71,7 @@ public class Babka : MonoBehaviour
 	}
 
 	public void Drop() {
+		GameControl.instance.saveSpeedThrow(dropValue);
 		korm.transform.position = rb2d.position;
 		korm.SetActive(true);
 		anim.SetTrigger("drop");

@@ -30,7 +30,7 @@ public class Child : MonoBehaviour
         if (!isChoosed)
         {
             // getRandThrowVel also stores the vector in GameControl, which the stone reads when it
-            // activates, so this pick decides its launch.
+            // activates; Drop stores this pick again, so it decides the launch.
             dropValue = GameControl.instance.getRandThrowVel();
             chooseAnim();
             isChoosed = true;
@@ -83,6 +83,7 @@ public class Child : MonoBehaviour
 
     public void Drop()
     {
+        GameControl.instance.saveSpeedThrow(dropValue);
         kamen.transform.position = rb2d.position;
         kamen.SetActive(true);
         anim.SetTrigger("drop");

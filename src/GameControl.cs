@@ -163,7 +163,7 @@ public class GameControl : MonoBehaviour
         return speedThrow;
     }
 
-    private void saveSpeedThrow(Vector2 speedThrow)
+    public void saveSpeedThrow(Vector2 speedThrow)
     {
         speedThrowS = speedThrow;
     }
