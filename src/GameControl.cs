@@ -147,6 +147,7 @@ public class GameControl : MonoBehaviour
         isRelife = true;
         golub.SetActive(true);
         energy = energyMax;
+        slider.value = energy;
         // Clearing this lets the game-over screen set up again on a later death.
         isDoneGameOver = false;
     }
