@@ -25,7 +25,9 @@ public class Bomb : MonoBehaviour
 			if (Golub.velocity.y <= 0.1f) {
 				rb2d.velocity = new Vector2(0, Golub.velocity.y - 0.5f);
 			}
-			bombDestroyed = Instantiate(bombDestroyedPrefab, bombDestroyedPos, Quaternion.identity);
+			// One splat per pooled bomb, made at its first drop and moved to each landing.
+			if (bombDestroyed == null)
+				bombDestroyed = Instantiate(bombDestroyedPrefab, bombDestroyedPos, Quaternion.identity);
 		}
 		
 	}
