@@ -91,8 +91,8 @@ public class SnapScrolling : MonoBehaviour
             // after clamping, and distance 0 also clamps to 1. The 0.3 added below makes the
             // targets 0.8 to 1.3.
             float scale = Mathf.Clamp(((1 / (distance / Mathf.Abs(panOffset))) * scaleOffset), 0.5f, 1f);
-            panelsScale[i].x = Mathf.SmoothStep(instPanels[i].transform.localScale.x, scale + 0.3f, scaleSpeed * Time.fixedDeltaTime);
-            panelsScale[i].y = Mathf.SmoothStep(instPanels[i].transform.localScale.y, scale + 0.3f, scaleSpeed * Time.fixedDeltaTime);
+            panelsScale[i].x = Mathf.SmoothStep(instPanels[i].transform.localScale.x, scale + 0.3f, scaleSpeed * Time.unscaledDeltaTime);
+            panelsScale[i].y = Mathf.SmoothStep(instPanels[i].transform.localScale.y, scale + 0.3f, scaleSpeed * Time.unscaledDeltaTime);
             instPanels[i].transform.localScale = panelsScale[i];
         }
 
@@ -131,7 +131,7 @@ public class SnapScrolling : MonoBehaviour
         if (isScrolling || scrollVelocity > 200)
             return;
 
-        contentVector.x = Mathf.SmoothStep(contentRect.anchoredPosition.x, panelsPos[selectedPanelID].x, snapSpeed * Time.fixedDeltaTime);
+        contentVector.x = Mathf.SmoothStep(contentRect.anchoredPosition.x, panelsPos[selectedPanelID].x, snapSpeed * Time.unscaledDeltaTime);
         contentRect.anchoredPosition = contentVector;
     }
     #endregion

@@ -37,6 +37,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
+            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             StartAll();
             foreach (MonoBehaviour b in Behaviours())

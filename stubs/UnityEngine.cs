@@ -240,6 +240,10 @@ namespace UnityEngine
         /// The frame time times timeScale, set by Engine.Frame.
         /// </summary>
         public static float deltaTime;
+        /// <summary>
+        /// The frame time whatever timeScale is, set by Engine.Frame.
+        /// </summary>
+        public static float unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
     }
 
