@@ -24,7 +24,7 @@ public class WalkingNPC : MonoBehaviour
         {
             if(rb2d.IsSleeping())
             {
-                rb2d.IsAwake();
+                rb2d.WakeUp();
             }
 
             // A zero x speed, after sleep or a stop, restarts the walk at walk plus scroll speed.

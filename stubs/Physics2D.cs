@@ -25,7 +25,7 @@ namespace UnityEngine
         }
 
         public bool IsSleeping() => sleeping;
-        public bool IsAwake() => !sleeping;
+        public void WakeUp() => sleeping = false;
     }
 
     public class Collider2D : Component
