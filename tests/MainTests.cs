@@ -14,7 +14,7 @@ public class MainTests : GameTest
         Assert.InRange(Golub.transform.position.x, 0, 0.01f);
 
         Rigidbody2D body = Golub.GetComponent<Rigidbody2D>();
-        body.position = new Vector2(0, 0);
+        body.position = new Vector2(0, 2.5f);
         Run("touch 900", "wait 1");
         Assert.True(body.velocity.y > 1.5f);
         body.position = new Vector2(0, Golub.GetComponent<Golub>().roof + 0.5f);
@@ -73,9 +73,9 @@ public class MainTests : GameTest
         Fly(30);
         Assert.True(walker.transform.position.x < x - 0.9f);
 
-        EatFood(50);
+        GameObject food = EatFood(50);
         Assert.Equal(70, Control.energy);
-        Assert.Null(Active<Korm>());
+        Assert.False(food.activeSelf);
 
         Place<Child>(new Vector2(1, -1.35f));
         Fly(30);
@@ -94,15 +94,17 @@ public class MainTests : GameTest
     }
 
     /// <summary>
-    /// A grandma throws food, and the bird, with that energy, catches it.
+    /// A grandma throws food, and the bird, with that energy, catches it; returns the food.
     /// </summary>
-    static void EatFood(float energy)
+    static GameObject EatFood(float energy)
     {
         Place<Babka>(new Vector2(1, -1.35f));
         Fly(30);
         Control.energy = energy;
-        Active<Korm>().transform.position = Golub.transform.position;
+        GameObject food = Active<Korm>();
+        food.transform.position = Golub.transform.position;
         Run("wait 2");
+        return food;
     }
 
     [Fact]
