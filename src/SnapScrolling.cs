@@ -53,8 +53,8 @@ public class SnapScrolling : MonoBehaviour
 
         for (int i = 0; i < panelCount; i++)
         {
-            instPanels[i] = Instantiate(panelPref, transform, false) as GameObject;
-            instIcons[i] = Instantiate(golubsPref[i], instPanels[i].transform, false) as GameObject;
+            instPanels[i] = Instantiate(panelPref, transform, false);
+            instIcons[i] = Instantiate(golubsPref[i], instPanels[i].transform, false);
 
             // panelsPos[0] stays (0, 0), which is the content x that selects the first panel.
             if (i == 0)
