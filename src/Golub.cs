@@ -198,7 +198,7 @@ public class Golub : MonoBehaviour
 
     private void GolubDiedInitialization()
     {
-        golubDied = Instantiate(golubDiedPref, new Vector2(0, 0), Quaternion.identity);
+        golubDied = Instantiate(golubDiedPref, Vector2.zero, Quaternion.identity);
         golubDied.SetActive(false);
     }
 

@@ -84,7 +84,7 @@ public class Kamen : MonoBehaviour
             }
             if(GameControl.instance.gameOver)
             {
-                rb2d.velocity = new Vector2(0f, 0f);
+                rb2d.velocity = Vector2.zero;
             }
         }
     }
