@@ -51,11 +51,11 @@ public class Korm : MonoBehaviour
     private void DropVel()
     {
         rb2d.gravityScale = 0.35f;
-        Vector2 rand = GameControl.instance.getSpeedThrow();
-        rand.x *= -1f;
-        rand.x += GameControl.instance.scrollSpeed + GameControl.instance.walkSpeed;
+        Vector2 speedThrow = GameControl.instance.getSpeedThrow();
+        speedThrow.x *= -1f;
+        speedThrow.x += GameControl.instance.scrollSpeed + GameControl.instance.walkSpeed;
 
-        rb2d.velocity = rand;
+        rb2d.velocity = speedThrow;
     }
 
     void Checks()
