@@ -78,9 +78,9 @@ public class Babka : MonoBehaviour
 	}
 
 	private void chooseAnim() {
-		int first = Random.Range(0, 2);
-		int second = Random.Range(0, 2);
-		anim.SetInteger("view", second);
-		anim.SetInteger("chooseAnim", first);
+		int animChoice = Random.Range(0, 2);
+		int view = Random.Range(0, 2);
+		anim.SetInteger("view", view);
+		anim.SetInteger("chooseAnim", animChoice);
 	}
 }

@@ -91,10 +91,10 @@ public class Child : MonoBehaviour
 
     private void chooseAnim()
     {
-        int rand = Random.Range(0, 4); //0-3
-        int rand1 = Random.Range(0, 2); //0-1
+        int animChoice = Random.Range(0, 4); //0-3
+        int view = Random.Range(0, 2); //0-1
 
-        anim.SetInteger("view", rand1);
-        anim.SetInteger("chooseAnim", rand);
+        anim.SetInteger("view", view);
+        anim.SetInteger("chooseAnim", animChoice);
     }
 }

@@ -62,20 +62,20 @@ public class Man : MonoBehaviour
 
     private void chooseAnim()
     {
-        int rand = Random.Range(0, 4); //0-3
-        int rand1 = Random.Range(0, 4); //0-3
+        int animChoice = Random.Range(0, 4); //0-3
+        int view = Random.Range(0, 4); //0-3
 
-        anim.SetInteger("view", rand1);
-        anim.SetInteger("chooseAnim", rand);
+        anim.SetInteger("view", view);
+        anim.SetInteger("chooseAnim", animChoice);
 
         // Views 0-1 and 2-3 use different sprite widths, so the collider is resized to match the
         // view.
-        if (rand1 == 0 || rand1 == 1)
+        if (view == 0 || view == 1)
         {
             bc2d.offset = new Vector2(0.008734107f, 0.01938635f);
             bc2d.size = new Vector2(0.163499f, 0.5506536f);
         }
-        if (rand1 == 2 || rand1 == 3)
+        if (view == 2 || view == 3)
         {
             bc2d.offset = new Vector2(0.01951852f, 0.01309544f);
             bc2d.size = new Vector2(0.1203613f, 0.5380718f);
