@@ -28,7 +28,7 @@ public class GameOverBtnContinue : MonoBehaviour
             if (money.gold - GameControl.instance.payForLife >= 0)
             {
                 money.gold -= GameControl.instance.payForLife;
-                money.Reload();
+                money.Save();
                 // Each continue doubles the price, e.g. 1, 2, 4, 8.
                 GameControl.instance.payForLife *= 2;
                 GameControl.instance.BirdRecovered();
@@ -47,7 +47,7 @@ public class GameOverBtnContinue : MonoBehaviour
         if (money.gold - GameControl.instance.payForLife >= 0)
         {
             money.gold -= GameControl.instance.payForLife;
-            money.Reload();
+            money.Save();
             GameControl.instance.payForLife *= 2;
             GameControl.instance.BirdRecovered();
             pressed = false;

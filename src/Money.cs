@@ -14,7 +14,7 @@ public class Money : MonoBehaviour
     /// <summary>
     /// Persists both counts; until this is called, changes live only in memory.
     /// </summary>
-    public void Reload()
+    public void Save()
     {
         PlayerPrefs.SetInt("gold", gold);
         PlayerPrefs.SetInt("silver", silver);
